@@ -1,0 +1,3 @@
+Selenium.prototype.doGreet = function(name) {
+    LOG.info("Hello, " + name);
+};
