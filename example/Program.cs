@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using SeleniumToolkit;
 using SeleniumToolkit.Config;
 using SeleniumToolkit.Core;
@@ -25,7 +26,7 @@ namespace Example
             {
                 var info = new SessionInfo { SessionOwner = true };
                 SessionInfoHelper.CopyAttributes(info, typeof(Program));
-                SessionInfoHelper.CopyAttributes(info, typeof(Program).GetMethod("Main", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static));
+                SessionInfoHelper.CopyAttributes(info, (MethodInfo)MethodBase.GetCurrentMethod());
 
                 using (new Browser(info))
                 {
