@@ -123,7 +123,8 @@ namespace SeleniumToolkit
         /// <summary>
         /// Called as a result of Dispose() or Finalization. 
         /// When called from Dispose(), finalization is suppressed.
-        /// A session owner stops the current Selenium instance and clears the shared reference.
+        /// A session owner stops its own Selenium instance and clears the shared reference if it
+        /// still holds this Browser.
         /// </summary>
         /// <param name="disposing"></param>
         protected void Dispose(bool disposing)
@@ -140,19 +141,20 @@ namespace SeleniumToolkit
                 {
                     try
                     {
-                        // Stop goes through the calling thread's _instance, not this object's
-                        // _selenium. When Dispose runs on another thread, such as the finalizer's,
-                        // that thread's value is used.
-                        if (_instance != null) _instance.Selenium.Stop();
+                        // Stop goes through this object's _selenium, so another owner's session
+                        // is left running, and the finalizer stops this one too.
+                        if (_selenium != null) _selenium.Stop();
                     }
                     catch
                     {
-                        throw;
+                        // A failure is not rethrown on the finalizer's thread, where it would end
+                        // the process.
+                        if (disposing) throw;
                     }
                     finally
                     {
                         //we have to make sure that these get cleaned up no matter what happens.
-                        _instance = null;
+                        if (_instance == this) _instance = null;
                         _selenium = null;
                         _disposed = true;
                     }

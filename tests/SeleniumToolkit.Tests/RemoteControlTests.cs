@@ -43,6 +43,17 @@ namespace SeleniumToolkit.Tests
                 // The server answers ERROR for a session that has ended.
                 Assert.Throws<InvalidOperationException>(() => selenium.SetTimeout("1000"));
 
+                // Disposing an earlier owner ends its own session and leaves the later one current.
+                var first = new Browser(MockSession());
+                selenium = Browser.Current;
+                using (var second = new Browser(MockSession()))
+                {
+                    first.Dispose();
+                    Assert.Same(second, Browser.BrowserInfo);
+                    Browser.Current.SetTimeout("1000");
+                    Assert.Throws<InvalidOperationException>(() => selenium.SetTimeout("1000"));
+                }
+
                 new Browser(new SessionInfo { DefaultBrowser = "*mock", BaseUrl = "http://localhost/" });
                 Assert.Null(Browser.Current);
             }
