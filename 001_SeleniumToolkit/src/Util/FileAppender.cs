@@ -133,10 +133,13 @@ namespace SeleniumToolkit.Util
                 {
                     // The finalizer is suppressed only on an explicit Dispose.
                     GC.SuppressFinalize(this);
+
+                    // The writer is managed: on finalization it may be null, if the constructor
+                    // failed, or already finalized, so only Dispose closes it.
+                    _writer.Flush();
+                    _writer.Dispose();
                 }
 
-                _writer.Flush();
-                _writer.Dispose();
                 _disposed = true;
             }
         }
