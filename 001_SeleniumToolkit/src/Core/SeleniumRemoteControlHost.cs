@@ -90,13 +90,14 @@ namespace SeleniumToolkit.Core
 
         public void Stop()
         {
-            // Zero means this instance never recorded a process, so a server started elsewhere is
-            // left running.
+            // Zero means this instance holds no process of its own (it never recorded one, or has
+            // stopped it already), so a server started elsewhere is left running.
             if (processId != 0)
             {
                 Process p = Process.GetProcessById(processId);
                 p.Kill();
                 p.WaitForExit();
+                processId = 0;
                 // Temp files are cleaned only after the process has fully exited, so the server no
                 // longer holds them.
                 config.UserExtensions.CleanupTempFile();
@@ -112,7 +113,7 @@ namespace SeleniumToolkit.Core
             var classPath = Environment.GetEnvironmentVariable("CLASSPATH");
             var path = Environment.GetEnvironmentVariable("PATH");
             var hasClasspath = !string.IsNullOrEmpty(classPath);
-            var hasJavaInPath = !string.IsNullOrEmpty(path) && path.IndexOf("java", StringComparison.OrdinalIgnoreCase) > 0;
+            var hasJavaInPath = !string.IsNullOrEmpty(path) && path.IndexOf("java", StringComparison.OrdinalIgnoreCase) >= 0;
             var javaFoundInPath = hasJavaInPath;
 
             if (javaFoundInPath) return;
@@ -133,9 +134,8 @@ namespace SeleniumToolkit.Core
                 {
                     try
                     {
-                        TcpClient objClient = new TcpClient();
-                        objClient.Connect(ServerName, Port);
-                        objClient.Close();
+                        client.Connect(ServerName, Port);
+                        client.Close();
                     }
                     catch
                     {
