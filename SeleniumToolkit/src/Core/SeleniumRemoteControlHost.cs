@@ -114,9 +114,8 @@ namespace SeleniumToolkit.Core
             var path = Environment.GetEnvironmentVariable("PATH");
             var hasClasspath = !string.IsNullOrEmpty(classPath);
             var hasJavaInPath = !string.IsNullOrEmpty(path) && path.IndexOf("java", StringComparison.OrdinalIgnoreCase) >= 0;
-            var javaFoundInPath = hasJavaInPath;
 
-            if (javaFoundInPath) return;
+            if (hasJavaInPath) return;
             if (hasClasspath) return;
 
             throw new NotSupportedException("Unable to start selenium host process because Java was not found.  Please add Java's folder location to the PATH Environment variable.  You may need to logoff to apply your changes, btw.");
@@ -183,10 +182,7 @@ namespace SeleniumToolkit.Core
 
         private string GetArguments()
         {
-            SeleniumRemoteControlArgumentBuilder arugmentBuilder =
-                new SeleniumRemoteControlArgumentBuilder(config);
-
-            return arugmentBuilder.GetArguments();
+            return new SeleniumRemoteControlArgumentBuilder(config).GetArguments();
         }
     }
 }
