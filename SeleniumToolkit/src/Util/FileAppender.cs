@@ -106,8 +106,8 @@ namespace SeleniumToolkit.Util
 
         private void WriteHeader(string file)
         {
-            var path = string.Format("// {0}", file);
-            _writer.WriteLine(path);
+            var header = string.Format("// {0}", file);
+            _writer.WriteLine(header);
         }
 
         /// <summary>
