@@ -112,8 +112,7 @@ namespace SeleniumToolkit.Install {
 
         private string NUnitAddinSourcePath {
             get {
-                string installDir = this.TargetDir;
-                string nunitAddin = Path.Combine(installDir, "bin\\SeleniumToolkit.NUnitAddin.dll");
+                string nunitAddin = Path.Combine(this.TargetDir, "bin\\" + assemblyName);
 
                 // The add-in is copied from the toolkit's own install folder, so a missing file
                 // fails the install before any copy is tried.
